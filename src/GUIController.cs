@@ -28,8 +28,7 @@ public class GUIController : MonoBehaviour {
 
         // Each progress array is created only when nothing is stored, so existing saves are never
         // reset. All hold 200 slots, one per level index.
-        int[] intCheker = PlayerPrefsX.GetIntArray("LevelData");
-        if (intCheker.Length == 0)
+        if (PlayerPrefsX.GetIntArray("LevelData").Length == 0)
         {
             int[] intArray = new int[200];
 
@@ -45,8 +44,7 @@ public class GUIController : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        float[] floatChecker = PlayerPrefsX.GetFloatArray("LevelPlayersBestTimeData");
-        if (floatChecker.Length == 0)
+        if (PlayerPrefsX.GetFloatArray("LevelPlayersBestTimeData").Length == 0)
         {
             float[] floatArray = new float[200];
             for (int i = 0; i < floatArray.Length; i++)
@@ -57,8 +55,7 @@ public class GUIController : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        bool[] boolChecker = PlayerPrefsX.GetBoolArray("LevelPlusData");
-        if (boolChecker.Length == 0)
+        if (PlayerPrefsX.GetBoolArray("LevelPlusData").Length == 0)
         {
             bool[] boolArray = new bool[200];
             for (int i = 0; i < boolArray.Length; i++)
@@ -69,8 +66,7 @@ public class GUIController : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        bool[] boolChecker1 = PlayerPrefsX.GetBoolArray("LevelInsanePlusData");
-        if (boolChecker1.Length == 0)
+        if (PlayerPrefsX.GetBoolArray("LevelInsanePlusData").Length == 0)
         {
             bool[] boolArray = new bool[200];
             for (int i = 0; i < boolArray.Length; i++)
@@ -81,8 +77,7 @@ public class GUIController : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        float[] floatChecker2 = PlayerPrefsX.GetFloatArray("LevelInsanePlayersBestTimeData");
-        if (floatChecker2.Length == 0)
+        if (PlayerPrefsX.GetFloatArray("LevelInsanePlayersBestTimeData").Length == 0)
         {
             float[] floatArray = new float[200];
             for (int i = 0; i < floatArray.Length; i++)
@@ -93,8 +88,7 @@ public class GUIController : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        int[] intChecker1 = PlayerPrefsX.GetIntArray("LevelInsaneData");
-        if (intChecker1.Length == 0)
+        if (PlayerPrefsX.GetIntArray("LevelInsaneData").Length == 0)
         {
             int[] intArray = new int[200];
 
